@@ -63,6 +63,14 @@ namespace DalbeVik.ReSharperContrib
 			return sourceFile.GetPsiFile<CSharpLanguage>() != null;
 		}
 
+		public void Process(IPsiSourceFile sourceFile, CodeCleanupProfile profile)
+		{
+			if(true.Equals(profile.GetSetting(_descriptor)))
+			{
+				ProcessFile(sourceFile.GetPsiFile<CSharpLanguage>());
+			}
+		}
+
 		private static IEnumerable<IReferenceExpression> GetStaticReferencesWithoutQualifier(ICSharpFile file)
 		{
 			var invalidReferences = new List<IReferenceExpression>();
