@@ -254,8 +254,9 @@ namespace JetBrains.ReSharper.Psi.CSharp.Tree
 		{
 			get
 			{
-				var access = this.Node.Parent as MemberAccessExpressionSyntax;
-				return access != null && access.Name == this.Node ? new ReferenceExpression(null, access.Expression) : null;
+				var node = this.Node;
+				var access = node.Parent as MemberAccessExpressionSyntax;
+				return access != null && access.Name == node ? new ReferenceExpression(null, access.Expression) : null;
 			}
 		}
 
@@ -269,7 +270,8 @@ namespace JetBrains.ReSharper.Psi.CSharp.Tree
 
 		public DocumentRange GetNavigationRange()
 		{
-			return new DocumentRange(this.Node.SpanStart, this.Node.Span.End);
+			var span = this.Node.Span;
+			return new DocumentRange(span.Start, span.End);
 		}
 
 		public TypeDeclaration GetContainingTypeDeclaration()
