@@ -67,7 +67,7 @@ namespace DalbeVik.ReSharperContrib
 		{
 			if(true.Equals(profile.GetSetting(_descriptor)))
 			{
-				ProcessFile(sourceFile.GetPsiFile<CSharpLanguage>());
+				ProcessFile(sourceFile.GetPsiFile<CSharpLanguage>() as ICSharpFile);
 			}
 		}
 

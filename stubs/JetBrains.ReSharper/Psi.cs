@@ -17,9 +17,13 @@ namespace JetBrains.ReSharper.Psi
 	{
 	}
 
+	public interface IFile
+	{
+	}
+
 	public interface IPsiSourceFile
 	{
-		ICSharpFile GetPsiFile<TLanguage>() where TLanguage : PsiLanguageType;
+		IFile GetPsiFile<TLanguage>() where TLanguage : PsiLanguageType;
 	}
 
 	public sealed class PsiSourceFile : IPsiSourceFile
@@ -32,7 +36,7 @@ namespace JetBrains.ReSharper.Psi
 			this._path = path;
 		}
 
-		public ICSharpFile GetPsiFile<TLanguage>() where TLanguage : PsiLanguageType
+		public IFile GetPsiFile<TLanguage>() where TLanguage : PsiLanguageType
 		{
 			if(this._file == null && this._path.EndsWith(".cs"))
 			{
@@ -182,7 +186,7 @@ namespace JetBrains.ReSharper.Psi.CSharp.Tree
 	using Microsoft.CodeAnalysis.CSharp;
 	using Microsoft.CodeAnalysis.CSharp.Syntax;
 
-	public interface ICSharpFile
+	public interface ICSharpFile : IFile
 	{
 		void ProcessDescendants(RecursiveElementProcessor<IReferenceExpression> processor);
 	}
