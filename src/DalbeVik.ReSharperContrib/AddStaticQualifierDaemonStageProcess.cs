@@ -18,7 +18,7 @@ namespace DalbeVik.ReSharperContrib
 			this._process = process;
 		}
 
-		public void Execute(Action<DaemonStageResult> commiter)
+		public void Execute(Action<DaemonStageResult> committer)
 		{
 			if(this._process.InterruptFlag) 
 			{
@@ -53,7 +53,7 @@ namespace DalbeVik.ReSharperContrib
 			file.ProcessDescendants(processor);
 
 			// Report all highlights.
-			commiter(new DaemonStageResult(highlights));
+			committer(new DaemonStageResult(highlights));
 		}
 
 		public IDaemonProcess DaemonProcess

@@ -24,7 +24,7 @@ namespace JetBrains.ReSharper.Daemon
 
 	public interface IDaemonStageProcess
 	{
-		void Execute(Action<DaemonStageResult> commiter);
+		void Execute(Action<DaemonStageResult> committer);
 	}
 
 	public interface IDaemonProcess
