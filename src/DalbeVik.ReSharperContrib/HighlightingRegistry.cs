@@ -20,9 +20,7 @@ namespace DalbeVik.ReSharperContrib
         
         public void Init()
         {
-            var hsm = HighlightingSettingsManager.Instance;
-
-            hsm.RegisterConfigurableSeverity(
+            HighlightingSettingsManager.Instance.RegisterConfigurableSeverity(
                 "MissingStaticQualifier",
                 "DalbeVik Contrib",
                 "Add static qualifier",
